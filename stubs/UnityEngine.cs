@@ -13,9 +13,7 @@ namespace UnityEngine {
     public struct Quaternion { public static Quaternion identity; }
     public static class Time { public const float deltaTime = 0.1f; }
 
-    public class Component {
-        public GameObject gameObject;
-        public Transform transform => gameObject.transform;
+    public class Object {
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
             GameObject clone = new(original.name);
             clone.transform.position = position;
@@ -25,8 +23,12 @@ namespace UnityEngine {
         }
         public static void Destroy(GameObject obj) => Engine.scene.Remove(obj);
     }
+    public class Component : Object {
+        public GameObject gameObject;
+        public Transform transform => gameObject.transform;
+    }
 
-    public class GameObject {
+    public class GameObject : Object {
         public string name;
         public Transform transform = new();
         public List<Component> components = new();
@@ -98,7 +100,7 @@ namespace UnityEngine {
                 b.started = true;
             }
             // A WaitForSeconds holds its coroutine that long, anything else one frame.
-            foreach (IEnumerator c in coroutines.Keys.Where(c => time >= coroutines[c]).ToList()) {
+            foreach (IEnumerator c in coroutines.Keys.Where(r => time >= coroutines[r]).ToList()) {
                 if (c.MoveNext()) {
                     coroutines[c] = c.Current is WaitForSeconds w ? time + w.seconds : 0;
                 } else {
